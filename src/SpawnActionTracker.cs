@@ -270,6 +270,8 @@ public class SpawnActionTracker
 				mTimer.ResetTimer();
 			}
 		}
+		// Each wave starts at its own min count per spawn, as Reset does for the first.
+		mCurrentCountPerSpawn								= LevelData.Instance.GetMinCountPerSpawn( mCurrentWave );
 		// Spawn totals are per wave, and the wave-finished check compares them with this wave's
 		// total.
 		mTotalSpawnCount 			  						= 0;
