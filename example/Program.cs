@@ -44,7 +44,7 @@ public class Program
 				wave = tracker.GetCurrentWave();
 				killed = 0;
 			}
-			alive = zone.mSpawnerTiles.Count( tile => tile.mActor != null );
+			alive += spawned;
 			Console.WriteLine( "Turn {0,2}: wave {1}, enemies spawned {2}, enemies alive {3}", turn, wave, spawned, alive );
 
 			if( turn % 3 == 0 )
