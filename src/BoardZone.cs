@@ -11,7 +11,7 @@ public class BoardZone
 	public int 					mWavesStarted		= 0;
 
 	// Puts a new actor on the given tile, or on a free spawner tile when none is given; null when
-	// the tile is taken.
+	// there is no free tile.
 	public Actor SpawnActor( Actor.Type type, GridTile location )
 	{
 		GridTile tile = location ?? mSpawnerTiles.FirstOrDefault( spawner => spawner.mActor == null );
