@@ -92,7 +92,7 @@ public class SpawnActionTracker
 		{
 			// The next wave only starts after every enemy of this wave has died, counted by kills
 			// rather than by those alive.
-			if( WaveHasFinshedSpawning() )
+			if( WaveHasFinishedSpawning() )
 			{
 				// If the wave has stopped spawning,
 				// wait for all the enemies left alive to be killed before starting the
@@ -177,7 +177,7 @@ public class SpawnActionTracker
 			
 			if( LevelData.Instance.mSpawnMethod == Game.SpawnRate.Waves && mTotalSpawnCount >= LevelData.Instance.GetWaveCountTotal( mCurrentWave ) )
 			{
-				MarkWaveHasFinshedSpawning();
+				MarkWaveHasFinishedSpawning();
 				// Returns before the timer reset and the event count, since the cooldown has set
 				// its own timer.
 				return;
@@ -217,7 +217,7 @@ public class SpawnActionTracker
 		return mTurnTracker.TurnsTillNextAction();
 	}
 
-	private bool WaveHasFinshedSpawning()
+	private bool WaveHasFinishedSpawning()
 	{
 		return mStatus == SpawnActionTracker.Status.WaitingToStartCooldown;
 	}
@@ -232,7 +232,7 @@ public class SpawnActionTracker
 		return mCurrentWave < LevelData.Instance.mNumberWaves;
 	}
 
-	private void MarkWaveHasFinshedSpawning()
+	private void MarkWaveHasFinishedSpawning()
 	{
 		mStatus 											= SpawnActionTracker.Status.WaitingToStartCooldown;
 	}
