@@ -43,7 +43,7 @@ public class ActionTracker
 	public void ResetActionStatus()
 	{
 		mActionPoints 										= 0;
-		mCanTakeAction										= ( mActionPointsNeeded == 0 ) ? true : false;
+		mCanTakeAction										= ( mActionPointsNeeded == 0 );
 	}
 
 	public void SetGameFlow( Game.Flow mode )
@@ -108,6 +108,6 @@ public class ActionTracker
 
 		// With 0 points needed this divides by zero; it yields 1 with no points earned and 0 when
 		// ready.
-		return (float)( mActionPointsNeeded - mActionPoints ) / (float)mActionPointsNeeded;
+		return (float)( mActionPointsNeeded - mActionPoints ) / mActionPointsNeeded;
 	}
 }
