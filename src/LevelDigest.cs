@@ -27,7 +27,7 @@ public class LevelDigest
     public  int GetLevelNumberForTutorialName(string tutorialName)
     {
         // Returns the first match; a null name matches levels that have no tutorial.
-        LevelDigestData result  = (from LevelDigestData level in Digest where level.Tutorial == tutorialName select level).FirstOrDefault(  );
+        LevelDigestData result  = (from level in Digest where level.Tutorial == tutorialName select level).FirstOrDefault(  );
         // 0 means no level uses this tutorial.
         return  ( result == null ) ? 0 : result.LevelNumber;
     }
