@@ -100,7 +100,7 @@ public class GridTileDesc
 
 	public void InitFieldGridTileID( TileSet tileSet )
 	{
-		if( GridTile.IsTypePlayable( mBehavior ) == true )
+		if( GridTile.IsTypePlayable( mBehavior ) )
 		{
 			tileSet.FindGridTileTypeSetID( Tile.Type.GridPlayable, out mGridTileID );
 		}
@@ -198,8 +198,7 @@ public class GridTileDesc
 
 	public bool HasUnderlaySlate()
 	{
-		// Underlay values 1 through 6 count as slate.
-		return LbUtil.INRANGE( (int)mUnderlay, 1, 6 );
+		return LbUtil.INRANGE( (int)mUnderlay, (int)GridTile.UnderlayType.Slate1, (int)GridTile.UnderlayType.Slate6 );
 	}
 
 	public bool HasBuriedObject()
